@@ -1,0 +1,35 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class NewbiieEditorDetect : MonoBehaviour {
+
+	public GameObject targetCanvas;
+	public string myURL=string.Empty;
+	public string myKey="usedEditor";
+
+	public new virtual void Start (){
+		// Only the key's presence is checked, so any stored value hides the hint.
+		if (!PlayerPrefs.HasKey(myKey)) {
+
+			targetCanvas.active = true;	
+		}
+	}
+	public new virtual void Close (){
+
+		PlayerPrefs.SetInt(myKey,1);
+		PlayerPrefs.Save ();
+		targetCanvas.active = false;
+
+	}
+	public new virtual void openLink (){
+
+		Application.OpenURL(myURL);
+		// Opening the link also counts as seen.
+		Close();
+	}
+
+	public new virtual void Main (){
+	}
+}

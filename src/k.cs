@@ -1,0 +1,77 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class k : MonoBehaviour {
+
+	public GameObject menuObject;
+	public GameObject nameMenuObj;
+	public LevelEditor levelScript;
+	public string setText = "Default Text";
+
+	/// <summary>
+	/// The "EditorInMenu" value is set without Save, so it is not written to disk here.
+	/// </summary>
+	public new virtual void InMenu (){
+
+		levelScript.allowInput = false;
+		PlayerPrefs.SetInt("EditorInMenu",1);
+	}
+	public new virtual void EscapedMenu (){
+
+		levelScript.allowInput = true;
+		PlayerPrefs.SetInt("EditorInMenu",0);
+	}
+	public new virtual void closeTextMenu (){
+
+		menuObject.active = false;
+		EscapedMenu();
+	}
+	public new virtual void closeNameMenu (){
+
+		nameMenuObj.active = false;
+		EscapedMenu();
+	}
+	public new virtual void setMyText (string myString){
+
+		setText = myString;
+	}
+	/// <summary>
+	/// These look up the temporary names "NewText" and "NamedObject", so only one marked object may
+	/// exist at a time, and a missing one throws.
+	/// </summary>
+	public new virtual void resetMostRecentText (){
+		GameObject findObj = GameObject.Find("NewText");
+		
+		findObj.name = "Text(Clone)";
+	}
+	public new virtual void resetMostRecentObject (){
+		GameObject findObj = GameObject.Find("NamedObject");
+		
+		// The tag plus "(Clone)" gives the name a fresh instance would get, e.g. tag "Crate" gives
+		// "Crate(Clone)".
+		findObj.name = RuntimeServices.op_Addition(findObj.tag,"(Clone)");
+	}
+	public new virtual void markMostRecentText (){
+		// Spaces become underscores, so "my sign" turns into "my_sign".
+		setText = setText.Replace(" ","_");
+
+		GameObject findObj = GameObject.Find("NewText");
+		
+		findObj.name = setText;
+		// Start is rerun on the object and its children so they pick up the new name.
+		findObj.BroadcastMessage("Start");
+	}
+
+	public new virtual void SetRecentObjectName (){
+		GameObject findObj = GameObject.Find("NamedObject");
+		
+		setText = setText.Replace(" ","_");
+		findObj.name = setText;
+
+	}
+
+	public new virtual void Main (){
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum pistonType : int {
+Vertical = 0,
+Horizontal = 1,
+}
