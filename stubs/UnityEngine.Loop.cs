@@ -142,12 +142,19 @@ namespace UnityEngine
 				if (c is MonoBehaviour) Send((MonoBehaviour)c, name, parameter);
 		}
 
-		/// <summary>Printed as Unity's console shows it: the type, the message and where it was thrown.</summary>
+		/// <summary>Printed as Unity's console shows it: the type, the message and the script method it
+		/// was thrown in.</summary>
 		public static void Report(Exception e)
 		{
-			var at = new StackTrace(e).GetFrame(0);
-			var method = at == null ? null : at.GetMethod();
-			Console.WriteLine(e.GetType().Name + ": " + e.Message + (method == null ? "" : "\n  at " + method.DeclaringType + "." + method.Name + " ()"));
+			string at = "";
+			foreach (var f in new StackTrace(e).GetFrames())
+			{
+				var type = f.GetMethod().DeclaringType;
+				if (type == null || type.Namespace != null) continue;
+				at = "\n  at " + type + "." + f.GetMethod().Name + " ()";
+				break;
+			}
+			Console.WriteLine(e.GetType().Name + ": " + e.Message + at);
 		}
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
