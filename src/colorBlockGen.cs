@@ -25,9 +25,9 @@ public string output;
 			for (var y=0;y<Image.height;y++){
 
 				if (Image.GetPixel(x,y).a!=0) {
-					// Pixel x maps to world y and pixel y to world x. With PosMod 0.1, pixel (3,5)
-					// lands at (0.5,0.3,0).
-					GameObject spritePix= (GameObject) Instantiate((Object) block, new Vector3(y,x,0)*PosMod, Quaternion.identity);
+					// Pixel (x,y) lands at world (x,y,0) times PosMod. With PosMod 0.1, pixel (3,5)
+					// lands at (0.3,0.5,0).
+					GameObject spritePix= (GameObject) Instantiate((Object) block, new Vector3(x,y,0)*PosMod, Quaternion.identity);
 
 					spritePix.transform.localScale=scale;
 					spritePix.GetComponent<SpriteRenderer>().color=Image.GetPixel(x,y);

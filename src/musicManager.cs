@@ -23,11 +23,11 @@ public class MusicManager : MonoBehaviour
 		
 		mySource = (AudioSource)GetComponent(typeof(AudioSource));
 		// Only a saved value of exactly 1 starts the music; a missing key reads as 0 and starts it
-		// muted.
+		// muted. Update applies musicVolume to the source.
 		if(PlayerPrefs.GetFloat("MusicVolume") == 1)//if musicvolume is set to 1
-			mySource.volume = 0.5f;//gain max volume
+			musicVolume = 0.5f;//gain max volume
 		else//if not
-			mySource.volume = 0;//set volume to 0
+			musicVolume = 0;//set volume to 0
 	}
 	
 	public virtual void Update()
@@ -48,7 +48,7 @@ public class MusicManager : MonoBehaviour
 		if(Input.GetKeyDown("m"))//checking if we're muting the level
 			ToggleMusic();
 		
-		// Volume is taken from musicVolume every frame, overwriting whatever Start set.
+		// Volume is taken from musicVolume every frame: the saved choice, or the last toggle.
 		mySource.volume = musicVolume;//set the volume to be the pre-set volume
 	}
 	//still in it's beginning stages.
