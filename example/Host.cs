@@ -36,7 +36,7 @@ public static class Host
 			if (first == "wait") for (int i = int.Parse(words[1]); i > 0; i--) Frame(new List<string>(), null);
 			else if (first == "screen") { Screen.width = int.Parse(words[1]); Screen.height = int.Parse(words[2]); }
 			else if (first == "show") Show(words.Count > 1 ? words[1] : "");
-			else if (first == "set") Set(Named(words[1]), words[2], Rest(words, 3));
+			else if (first == "set") Set(Named(words[1]), words[2], Rest(words, 3) ?? "");
 			else
 			{
 				int click = words.IndexOf("click");
@@ -50,16 +50,17 @@ public static class Host
 
 	static string Rest(List<string> words, int from) { return from < words.Count ? string.Join(" ", words.GetRange(from, words.Count - from)) : null; }
 
-	/// <summary>A bare token is a key or button held ("_" for a space), NAME=VALUE an axis.</summary>
+	/// <summary>A bare token is a key or button held, NAME=VALUE an axis; "_" stands for a space.</summary>
 	static void Frame(List<string> tokens, System.Action click)
 	{
 		var keys = new List<string>();
 		var axes = new Dictionary<string, float>();
 		foreach (var token in tokens)
 		{
-			int equals = token.IndexOf('=');
-			if (equals > 0) axes[token.Substring(0, equals)] = float.Parse(token.Substring(equals + 1), CultureInfo.InvariantCulture);
-			else keys.Add(token.Replace('_', ' '));
+			string name = token.Replace('_', ' ');
+			int equals = name.IndexOf('=');
+			if (equals > 0) axes[name.Substring(0, equals)] = float.Parse(name.Substring(equals + 1), CultureInfo.InvariantCulture);
+			else keys.Add(name);
 		}
 		Input.SetFrame(keys, axes);
 		Engine.Frame(click);
