@@ -14,8 +14,10 @@ public class SpawnTemp : MonoBehaviour {
 	}
 
 	// The first Update comes after every Start of the scene, so Game has already put the campaign's
-	// level into the Level pref.
+	// level into the Level pref. The helper goes at the end of this frame, even if the level fails to
+	// read, so it spawns once.
 	public virtual void Update () {
+		Destroy(gameObject);
 		var myLevel = (j) GameObject.Find("LevelIO").GetComponent(typeof(j));
 		if (PlayerPrefs.GetInt("Campaign") == 1) {
 			myLevel.ReadTitle();
@@ -26,6 +28,5 @@ public class SpawnTemp : MonoBehaviour {
 		} else if (Time.timeScale != 1) {
 			myLevel.ReadTemp();
 		}
-		Destroy(gameObject);
 	}
 }
