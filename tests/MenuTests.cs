@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -96,7 +97,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void MessageOfTheDayShowsLoadingThenTheServedTextOrTheError()
+	public async Task MessageOfTheDayShowsLoadingThenTheServedTextOrTheError()
 	{
 		var free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
@@ -111,7 +112,7 @@ public class MenuTests : HostTest
 			var request = server.GetContextAsync();
 			Do("space", "");
 			Assert.StartsWith("Loading", Get<Text>("MOTD").text);
-			using (var writer = new StreamWriter(request.Result.Response.OutputStream)) writer.Write("Served here");
+			using (var writer = new StreamWriter((await request).Response.OutputStream)) writer.Write("Served here");
 			Assert.Equal("Served here", MessageOfTheDay());
 			server.Stop();
 			Host.Start();
