@@ -75,7 +75,7 @@ public static class Scenes
 	static GameObject Character(string name, string tag)
 	{
 		var o = Prefab(name, tag, false);
-		o.AddComponent<Rigidbody2D>().fixedAngle = true;
+		o.AddComponent<Rigidbody2D>();
 		o.AddComponent<AudioSource>();
 		return o;
 	}
@@ -103,7 +103,8 @@ public static class Scenes
 		human.jumpSprite = new Sprite { name = "EnemyJump" };
 		human.aliveSprite = new Sprite { name = "EnemyAlive" };
 		human.deadClip = Clip("EnemyDead");
-		// At the default of 5 an enemy would pass through a block in one physics step here.
+		// At the default of 5 an enemy would pass through a block in one physics step here. Without
+		// random directions an enemy never turns, and walks into a wall for good.
 		human.moveForce = 0.1f;
 		human.randomDirectionBool = true;
 		var rez = Prefab("RezNode", "RezNode", true);
@@ -138,19 +139,21 @@ public static class Scenes
 
 	static void Menu()
 	{
+		// The splash starts before the menu, so it shows a message even when the menu turns its effect off.
+		var titleCanvas = Make("TitleCanvas");
+		var splash = Make("Splash", 0, 0, titleCanvas.transform);
+		var message = splash.AddComponent<RandomMessage>();
+		message.myText = Label(splash, "");
 		var title = Make("Menu").AddComponent<NewTitleScreen>();
-		title.titleCanvas = Make("TitleCanvas");
+		title.titleCanvas = titleCanvas;
+		title.flashScript = message;
 		title.playCanvas = Make("PlayCanvas", active: false);
 		title.contentCanvas = Make("ContentCanvas", active: false);
 		title.contentBack = Make("ContentBack", active: false);
 		title.editorScene = names[6];
 		title.campaignScene = names[7];
 		title.gameJamScene = names[4];
-		var splash = Make("Splash", 0, 0, title.titleCanvas.transform);
-		var message = splash.AddComponent<RandomMessage>();
-		message.myText = Label(splash, "");
-		title.flashScript = message;
-		var motd = Make("MOTD", 0, 0, title.titleCanvas.transform);
+		var motd = Make("MOTD", 0, 0, titleCanvas.transform);
 		Label(motd, "");
 		// MOTD_LINK points the message of the day at a server of this machine.
 		string link = System.Environment.GetEnvironmentVariable("MOTD_LINK");

@@ -46,9 +46,8 @@ namespace UnityEngine
 			{
 				if (p.delay > 0) { p.delay -= Time.deltaTime; continue; }
 				destroys.Remove(p);
-				var go = p.target as GameObject;
-				if (go == null) p.target.destroyed = true;
-				else Kill(go);
+				if (p.target is GameObject) Kill((GameObject)p.target);
+				else p.target.destroyed = true;
 			}
 			Sweep();
 			SceneManager.LoadPending();

@@ -29,6 +29,7 @@ public class MenuTests : HostTest
 		PlayerPrefs.SetInt("EpilepsySafe", 1);
 		Do("", "");
 		Assert.False(Get<RandomMessage>("Splash").enabled);
+		Assert.Contains(Get<Text>("Splash").text, Get<RandomMessage>("Splash").messages);
 		Do("click Menu Play");
 		Assert.True(Live("PlayCanvas") && !Live("TitleCanvas"));
 		Do("click Menu TitleBack", "click Menu CustomContent");
