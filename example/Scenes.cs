@@ -155,10 +155,10 @@ public static class Scenes
 		title.gameJamScene = names[4];
 		var motd = Make("MOTD", 0, 0, titleCanvas.transform);
 		Label(motd, "");
+		var daily = motd.AddComponent<MOTD>();
 		// MOTD_LINK points the message of the day at a server of this machine.
 		string link = System.Environment.GetEnvironmentVariable("MOTD_LINK");
-		if (link != null) motd.AddComponent<MOTD>().link = link;
-		else motd.AddComponent<MOTD>();
+		if (link != null) daily.link = link;
 		Make("LevelList", 0, 0, title.contentCanvas.transform).AddComponent<LevelList>().myButton = levelButton;
 
 		var update = Make("UpdatePanel").AddComponent<DisablePanel>();

@@ -86,9 +86,11 @@ namespace UnityEngine
 		{
 			get
 			{
-				for (var t = transform; t != null; t = t.parentT)
+				for (var t = transform; ; t = t.parentT)
+				{
 					if (!t.gameObject.activeSelf || t.gameObject.destroyed) return false;
-				return !root.isPrefab;
+					if (t.parentT == null) return !t.gameObject.isPrefab;
+				}
 			}
 		}
 
