@@ -43,7 +43,7 @@ public class Game : MonoBehaviour {
 		// timerShown makes the results show only once per round.
 		if(!timerShown && timerObj != null && moneyObj != null){
 			if(win == true){
-			var myTime = string.Empty+Mathf.Round(Time.timeSinceLevelLoad*100)*0.01f;
+			var myTime = string.Empty+Mathf.Round(Time.timeSinceLevelLoad*100)/100f;
 			timerObj.active = true;
 			timerObj.GetComponent<UnityEngine.UI.Text>().text = "" + getLocalizedText("GAMEPLAY_UI_TIMER") + myTime + getLocalizedText("GAMEPLAY_UI_TIMEUNIT");
 			
@@ -68,7 +68,7 @@ public class Game : MonoBehaviour {
 				PlayerPrefs.Save();
 				// On the last campaign level the total campaign time is shown instead.
 				if(PlayerPrefs.GetInt("CLevel") >= campaignLevels.Length-1)
-				timerObj.GetComponent<UnityEngine.UI.Text>().text = "You won the game in: "+(Mathf.Round(PlayerPrefs.GetFloat("CampaignTime")*100)*0.01f)+" seconds";
+				timerObj.GetComponent<UnityEngine.UI.Text>().text = "You won the game in: "+(Mathf.Round(PlayerPrefs.GetFloat("CampaignTime")*100)/100f)+" seconds";
 				if(PlayerPrefs.GetInt("Campaign") == 1){
 					moneyObj.active = true;
 					moneyObj.GetComponent<UnityEngine.UI.Text>().text = "" + getLocalizedText("GAMEPLAY_UI_MONEYWON") + PlayerPrefs.GetInt("Money") + "";
@@ -175,10 +175,10 @@ public class Game : MonoBehaviour {
 	}
 	
 	void Update () {
-		// A 1.5 second grace period before any end check. If both sides are gone, the enemy check
-		// runs last and leaves win false.
+		// A 1.5 second grace period before any end check. If both sides are gone, only the enemy
+		// check counts, so the round is lost and not paid.
 		if(Time.timeSinceLevelLoad >= 1.5f){
-		if(playerCheck()==false){
+		if(playerCheck()==false && enemyCheck()){
 		win = true;
 		timeFreeze();
 		}

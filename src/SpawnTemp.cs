@@ -13,12 +13,25 @@ public class SpawnTemp : MonoBehaviour {
 		levelName = myName;
 	}
 
+	j spawnedInto;
+
 	// The first Update comes after every Start of the scene, so Game has already put the campaign's
-	// level into the Level pref. The helper goes at the end of this frame, even if the level fails to
-	// read, so it spawns once.
+	// level into the Level pref. A named level played with time running stays with the player and
+	// spawns again in each level player loaded after, so a lost round restarts with it. Any other
+	// helper goes at the end of the frame it spawns in, even if the level fails to read, and every
+	// helper goes in a scene without a LevelIO.
 	public virtual void Update () {
-		Destroy(gameObject);
-		var myLevel = (j) GameObject.Find("LevelIO").GetComponent(typeof(j));
+		var levelObject = GameObject.Find("LevelIO");
+		if (levelObject == null) {
+			Destroy(gameObject);
+			return;
+		}
+		var myLevel = (j) levelObject.GetComponent(typeof(j));
+		if (myLevel == spawnedInto)
+			return;
+		spawnedInto = myLevel;
+		if (levelName == string.Empty || Time.timeScale != 1)
+			Destroy(gameObject);
 		if (PlayerPrefs.GetInt("Campaign") == 1) {
 			myLevel.ReadTitle();
 		} else if (levelName != string.Empty) {

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -189,23 +190,32 @@ public class PlayTests : HostTest
 	[Fact]
 	public void RoundEndsInAWinWhenThePlayerDiesAndALossWhenTheEnemiesDo()
 	{
-		Level(Floor(-2, 2) + Line("Player", 0, 1, P) + Line("Spike", 0, 1) + Pen);
-		Frames(80);
+		Level(Floor(-2, 6) + Line("Player", 0, 1, P) + Line("Spike", 5.5f, 1) + Pen);
+		Frames(100, "Horizontal=1");
 		Assert.Equal(0.1f, Time.timeScale);
-		Assert.StartsWith("Time: 1.5", Get<Text>("Timer").text);
+		Assert.Equal("Time: 1.94 seconds", Get<Text>("Timer").text);
 		Assert.Equal("You win!", Get<Text>("Message").text);
 		Assert.Equal(0, PlayerPrefs.GetInt("PlayerDeaths"));
 		Frames(260);
 		Assert.Equal(2, Scene);
+		Assert.Empty(All<SpawnTemp>());
 		Host.Start();
 		Level(Floor(-2, 2) + Line("Player", 0, 1, P) + Line("Enemy", 2, 1, E) + Line("Spike", 2, 1));
-		Frames(80);
-		Assert.Equal("You lose!", Get<Text>("Message").text);
-		Frames(260);
-		Assert.Equal(7, Scene);
-		Assert.Null(Live(P));
+		int loads = Regex.Matches(output.ToString(), "scene 7").Count;
+		for (int round = 1; round <= 2; round++)
+		{
+			Frames(80);
+			Assert.Equal("You lose!", Get<Text>("Message").text);
+			for (int i = 0; i < 300 && Regex.Matches(output.ToString(), "scene 7").Count < loads + round; i++) Do("");
+			Do("");
+			Assert.Equal(7, Scene);
+			Assert.Equal(new Vector3(0, 1, 0), At(P));
+			Assert.Equal(new Vector3(2, 1, 0), At(E));
+			Assert.Equal(5, All<GameObject>().Count(o => o.name == "Block(Clone)"));
+		}
 		Do("Cancel", "");
 		Assert.Equal(1, Scene);
+		Assert.Empty(All<SpawnTemp>());
 	}
 
 	[Fact]
@@ -220,7 +230,7 @@ public class PlayTests : HostTest
 		Frames(130, "Horizontal=1");
 		Frames(30);
 		Assert.Equal("Money won: 2200", Get<Text>("Money").text);
-		Assert.True(float.Parse(Get<Text>("Timer").text.Split(' ')[5]) > 3);
+		Assert.Matches(@"^You won the game in: [3-9]\.\d\d? seconds$", Get<Text>("Timer").text);
 		Frames(300);
 		Assert.Equal(1, Scene);
 		Assert.Equal(new[] { 1, 0, 0, 0, 2 }, new[] { PlayerPrefs.GetInt("BeatCampaign"), PlayerPrefs.GetInt("Campaign"), PlayerPrefs.GetInt("CLevel"),

@@ -40,12 +40,16 @@ public class RuleTests : HostTest
 	}
 
 	[Fact]
-	public void RoundWithBothSidesGoneIsALoss()
+	public void CampaignRoundWithBothSidesGoneIsALossAndPaysNothing()
 	{
-		Level(Floor(-2, 4) + Line("Player", 0, 1, P) + Line("Spike", 0, 1) + Line("Enemy", 3, 1, E) + Line("Spike", 3, 1));
+		File.WriteAllText("Campaign/Level1.d4h", Floor(-2, 4) + Line("Player", 0, 1, P) + Line("Spike", 0, 1) + Line("Enemy", 3, 1, E) + Line("Spike", 3, 1));
+		Do("space", "click Menu Campaign", "");
 		Frames(80);
 		Assert.Equal("You lose!", Get<Text>("Message").text);
 		Assert.False(Get<Game>("Game").win);
+		Assert.Null(Live("Timer"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(0, PlayerPrefs.GetFloat("CampaignTime"));
 	}
 
 	[Fact]
