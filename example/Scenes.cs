@@ -282,6 +282,8 @@ public static class Scenes
 	static void Editor()
 	{
 		var editor = Make("LevelEditor", 0, 0, null, "Editor").AddComponent<LevelEditor>();
+		// At the default of 0.05 the cursor would cross a block in a thousand frames; this is a quarter a frame.
+		editor.baseMovement = 12.5f;
 		var previews = new List<GameObject>();
 		for (int slot = 0; slot < prefabs.Length; slot++)
 		{

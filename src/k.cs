@@ -49,9 +49,9 @@ public class k : MonoBehaviour {
 	public new virtual void resetMostRecentObject (){
 		GameObject findObj = GameObject.Find("NamedObject");
 		
-		// The tag plus "(Clone)" gives the name a fresh instance would get, e.g. tag "Crate" gives
-		// "Crate(Clone)".
-		findObj.name = RuntimeServices.op_Addition(findObj.tag,"(Clone)");
+		// The object is a copy of the editor's current preview, so the preview's name plus "(Clone)"
+		// gives the name a fresh instance would get, e.g. "DumbEnemy" gives "DumbEnemy(Clone)".
+		findObj.name = RuntimeServices.op_Addition(levelScript.myObjs[levelScript.objIndex].name,"(Clone)");
 	}
 	public new virtual void markMostRecentText (){
 		// Spaces become underscores, so "my sign" turns into "my_sign".

@@ -10,12 +10,14 @@ public class EditorTests : HostTest
 	public void CursorMovesRotatesScalesAndPlacesCopiesWhilePaused()
 	{
 		Editor();
-		Do("set LevelEditor LevelEditor.baseMovement 50", "Horizontal=1", "Sprint Horizontal=1", "click LevelEditor ToggleSlowMovement",
-			"Horizontal=1", "Sprint Horizontal=1");
-		Assert.Equal(2.25f, At("LevelEditor").x, 4);
+		Frames(8, "Horizontal=1");
+		Do("Sprint Horizontal=1", "click LevelEditor ToggleSlowMovement", "Horizontal=1", "Sprint Horizontal=1");
+		Assert.Equal(2.3125f, At("LevelEditor").x);
 		Do("click LevelEditor CastPosToInt");
 		SwitchTo(1);
-		Do("Rotate_Object", "Rotate_Object", "", "Sprint Rotate_Object", "", "Scale Vertical=1", "Jump");
+		Do("Rotate_Object", "Rotate_Object", "", "Sprint Rotate_Object", "");
+		Frames(4, "Scale Vertical=1");
+		Do("Jump");
 		var copy = Live("Piston(Clone)").transform;
 		Assert.Equal(new Vector3(2, 0, 0), copy.position);
 		Assert.Equal(32, copy.rotation.eulerAngles.z, 3);
@@ -47,8 +49,11 @@ public class EditorTests : HostTest
 		Assert.True(Live("NamedObject") && Live("NamePanel") && !editor.allowInput);
 		Do("click EditorMenus setMyText gate 1", "click EditorMenus SetRecentObjectName", "click EditorMenus closeNameMenu");
 		Assert.Equal("Block", Live("gate_1").tag);
-		Do("Jump", "click EditorMenus resetMostRecentObject");
+		Do("Jump", "click EditorMenus resetMostRecentObject", "click EditorMenus closeNameMenu");
 		Assert.True(Live("Block(Clone)"));
+		SwitchTo(4);
+		Do("Jump", "click EditorMenus resetMostRecentObject");
+		Assert.Equal("Enemy", Live(E).tag);
 	}
 
 	[Fact]
@@ -90,7 +95,9 @@ public class EditorTests : HostTest
 	{
 		Editor();
 		SwitchTo(2);
-		Do("Jump", "set LevelEditor LevelEditor.baseMovement 100", "Horizontal=1", "Jump", "set LevelEditor LevelEditor.baseMovement 25", "Horizontal=-1");
+		Do("Jump");
+		Frames(8, "Horizontal=1");
+		Do("Jump", "Horizontal=-1", "Horizontal=-1");
 		SwitchTo(9);
 		Do("Jump", "");
 		Assert.Equal(new[] { 0f }, All<Spikes>().Select(s => s.transform.position.x));
@@ -109,7 +116,7 @@ public class EditorTests : HostTest
 		Assert.Equal(2, camera.GetComponent<UnityEngine.Camera>().orthographicSize);
 		Do("Camera_Reset");
 		Assert.Equal(5, camera.GetComponent<UnityEngine.Camera>().orthographicSize);
-		Do("set LevelEditor LevelEditor.baseMovement 50", "Horizontal=1");
+		Frames(4, "Horizontal=1");
 		Assert.Equal(new Vector3(1, 0, -10), camera.transform.position);
 		SwitchTo(3);
 		Do("Jump", "click LevelIO Test", "", "");
