@@ -258,8 +258,8 @@ public static class Scenes
 		game.mySpawnTemp.AddComponent<SpawnTemp>();
 	}
 
-	/// <summary>A hand-placed level for what only a scene wires: a gate button and its door, a rotator and
-	/// a physics crate.</summary>
+	/// <summary>A hand-placed level for what only a scene wires: a gate button and its door, a piston that
+	/// is itself a physics object, a rotator and a physics crate.</summary>
 	static void FirstLevel()
 	{
 		for (int x = -6; x <= 12; x++) Place(0, x, 0);
@@ -270,6 +270,9 @@ public static class Scenes
 		gate.transform.localScale = new Vector3(1, 0.2f, 1);
 		gate.AddComponent<BoxCollider2D>().isTrigger = true;
 		gate.AddComponent<GateButton>().door = Place(6, 6, 1);
+		var piston = Place(1, 4.5f, 1);
+		piston.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 180));
+		piston.AddComponent<Rigidbody2D>().gravityScale = 0;
 		Place(0, 0, 4).AddComponent<Rotator>();
 		var crate = Make("Crate", -3, 8, null, "PhysicsObject");
 		crate.AddComponent<SpriteRenderer>();

@@ -263,10 +263,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1, volume = 1;
-		public readonly List<AudioClip> played = new List<AudioClip>();
+		public List<AudioClip> played = new List<AudioClip>();
 		public bool isPlaying { get { return false; } }
 		public void Play() { played.Add(clip); }
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) { played.Add(oneShot); }
+
+		internal override Component Clone(GameObject owner)
+		{
+			var copy = (AudioSource)base.Clone(owner);
+			copy.played = new List<AudioClip>();
+			return copy;
+		}
 	}
 
 	public class Camera : Behaviour

@@ -131,8 +131,8 @@ namespace UnityEngine
 			contacts = now;
 		}
 
-		/// <summary>Moves along one axis; a solid box entered on the way stops the move at its edge and zeroes
-		/// that part of the velocity.</summary>
+		/// <summary>Moves along one axis; a solid box entered or touched on the way stops the move at its edge
+		/// and zeroes that part of the velocity.</summary>
 		static void Move(Collider2D mover, Rigidbody2D body, List<Collider2D> colliders, int axis, float distance)
 		{
 			if (distance == 0) return;
@@ -142,15 +142,16 @@ namespace UnityEngine
 			mover.transform.position = p;
 			var to = new Box(mover);
 			float stop = distance;
+			bool hit = false;
 			foreach (var c in colliders)
 			{
 				if (c.isTrigger || c.gameObject == mover.gameObject) continue;
 				var other = new Box(c);
-				if (to.Overlap(other, 0) <= epsilon || to.Overlap(other, 1) <= epsilon) continue;
-				if (distance > 0 && from.Max(axis) <= other.Min(axis) + epsilon) stop = Math.Min(stop, other.Min(axis) - from.Max(axis));
-				if (distance < 0 && from.Min(axis) >= other.Max(axis) - epsilon) stop = Math.Max(stop, other.Max(axis) - from.Min(axis));
+				if (to.Overlap(other, 1 - axis) <= epsilon || to.Overlap(other, axis) < -epsilon) continue;
+				if (distance > 0 && from.Max(axis) <= other.Min(axis) + epsilon) { stop = Math.Min(stop, other.Min(axis) - from.Max(axis)); hit = true; }
+				if (distance < 0 && from.Min(axis) >= other.Max(axis) - epsilon) { stop = Math.Max(stop, other.Max(axis) - from.Min(axis)); hit = true; }
 			}
-			if (stop == distance) return;
+			if (!hit) return;
 			if (axis == 0) p.x += stop - distance; else p.y += stop - distance;
 			mover.transform.position = p;
 			var v = body.velocity;

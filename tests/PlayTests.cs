@@ -133,7 +133,7 @@ public class PlayTests : HostTest
 	[Fact]
 	public void PistonsPushWithCooldownRecoilSpriteAndSound()
 	{
-		Test(Floor(-6, 6) + Line("Player", 0, 1, P) + Line("Piston", 2, 1, null, 180));
+		Test(Floor(-6, 6) + Line("Player", 0, 1, P) + Line("Piston", 3, 1, null, 180) + Line("Piston", -5, 1, "Idle", 180));
 		var piston = Get<Piston>("Piston(Clone)");
 		var sound = Get<AudioSource>("Piston(Clone)");
 		var body = Get<Rigidbody2D>(P);
@@ -141,13 +141,15 @@ public class PlayTests : HostTest
 		Assert.True(body.velocity.x < 0);
 		Assert.Equal(piston.pistonSprites[1], Get<SpriteRenderer>("Piston(Clone)").sprite);
 		Assert.Equal(new[] { piston.pistonClip }, sound.played);
+		Assert.Empty(Get<AudioSource>("Idle").played);
 		for (int i = 0; i < 100 && sound.played.Count == 1; i++) Do("Horizontal=1");
 		Assert.True(piston.timer > 0.5f && body.velocity.x >= 0);
-		var recoil = Live("Piston(Clone)").AddComponent<Rigidbody2D>();
-		recoil.gravityScale = 0;
 		Frames(20, "Horizontal=-1");
 		Frames(40);
 		Assert.Equal(piston.pistonSprites[0], Get<SpriteRenderer>("Piston(Clone)").sprite);
+		Host.Start();
+		Load(3);
+		var recoil = All<Piston>().Single().GetComponent<Rigidbody2D>();
 		for (int i = 0; i < 100 && recoil.velocity.x == 0; i++) Do("Horizontal=1");
 		Assert.Equal(2, recoil.velocity.x, 3);
 	}
