@@ -43,6 +43,8 @@ namespace UnityEngine
 			public float Min(int axis) { return axis == 0 ? minX : minY; }
 			public float Max(int axis) { return axis == 0 ? maxX : maxY; }
 			public float Overlap(Box o, int axis) { return Math.Min(Max(axis), o.Max(axis)) - Math.Max(Min(axis), o.Min(axis)); }
+			/// <summary>Touching or overlapping along the axis, and overlapping across it.</summary>
+			public bool Touches(Box o, int axis) { return Overlap(o, axis) >= -epsilon && Overlap(o, 1 - axis) > epsilon; }
 		}
 
 		internal static void Forget() { contacts.Clear(); }
@@ -113,7 +115,7 @@ namespace UnityEngine
 					Box boxA = new Box(a), boxB = new Box(b);
 					float x = boxA.Overlap(boxB, 0), y = boxA.Overlap(boxB, 1);
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (trigger ? x > epsilon && y > epsilon : (x >= -epsilon && y > epsilon) || (y >= -epsilon && x > epsilon))
+					if (trigger ? x > epsilon && y > epsilon : boxA.Touches(boxB, 0) || boxA.Touches(boxB, 1))
 						now[(a, b)] = trigger;
 				}
 			foreach (var pair in now)
@@ -147,7 +149,7 @@ namespace UnityEngine
 			{
 				if (c.isTrigger || c.gameObject == mover.gameObject) continue;
 				var other = new Box(c);
-				if (to.Overlap(other, 1 - axis) <= epsilon || to.Overlap(other, axis) < -epsilon) continue;
+				if (!to.Touches(other, axis)) continue;
 				if (distance > 0 && from.Max(axis) <= other.Min(axis) + epsilon) { stop = Math.Min(stop, other.Min(axis) - from.Max(axis)); hit = true; }
 				if (distance < 0 && from.Min(axis) >= other.Max(axis) - epsilon) { stop = Math.Max(stop, other.Max(axis) - from.Min(axis)); hit = true; }
 			}
