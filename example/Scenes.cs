@@ -134,7 +134,7 @@ public static class Scenes
 	{
 		var warning = Make("Warning");
 		Label(warning, "This game has flashing lights. Press E to turn them off, space to go on.");
-		warning.AddComponent<DisableFlash>().continueKey = " ";
+		warning.AddComponent<DisableFlash>();
 	}
 
 	static void Menu()

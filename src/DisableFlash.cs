@@ -17,14 +17,14 @@ public string continueKey="space";
 			if(Input.anyKey)
 			{
 				keyDown = Input.inputString;
-				// Compares all text typed this frame, so two keys pressed together match neither
-				// setting.
+				// Compares all text typed this frame with the epilepsy key, so two keys pressed
+				// together don't match it. The continue key is a key name, such as "space".
 				if(keyDown==epilepsyKey)
 				{
 				PlayerPrefs.SetInt("EpilepsySafe",1);
 				PlayerPrefs.Save();
 				}
-				else if (keyDown==continueKey)
+				else if (Input.GetKeyDown(continueKey))
 				{
 					Application.LoadLevel(sceneToLoad);
 				}

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
@@ -9,11 +10,11 @@ public class Titlescreen : MonoBehaviour
 	public GameObject plotTest;
 	public int increment;
 //setup default (constructor) animation for fade
-public virtual void startFade ()
+public virtual IEnumerator startFade ()
 	{
 		//enable fade object
 		fade.active = true;
-		new WaitForSeconds (2);
+		yield return new WaitForSeconds (2);
 		//enable the dude
 		plotTest.active = true;
 		}
@@ -28,9 +29,9 @@ public virtual void Update ()
 		increment++;
 		}
 		//if the increment is 1, make the title screen disappear
-		if (increment == 1) {
-			// This runs on every frame while increment stays at 1, not just once.
-			startFade();
+		if (increment == 1 && !fade.active) {
+			// Starts once: the fade is active from the first frame of the sequence on.
+			StartCoroutine(startFade());
 		}
 		//if it is two, load the first level
 		if (increment >= 2) {

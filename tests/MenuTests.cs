@@ -16,6 +16,10 @@ public class MenuTests : HostTest
 	{
 		Do("x", "");
 		Assert.Equal(0, Scene);
+		Do("space", "");
+		Assert.Equal(1, Scene);
+		Assert.False(PlayerPrefs.HasKey("EpilepsySafe"));
+		Host.Start();
 		Do("e", "");
 		Assert.Equal(1, Scene);
 		Host.Start();
@@ -56,8 +60,9 @@ public class MenuTests : HostTest
 	{
 		Load(2);
 		Do("a");
-		Assert.True(Live("Fade") && Live("Plot"));
-		Frames(100);
+		Assert.True(Live("Fade") && !Live("Plot"));
+		Frames(101);
+		Assert.True(Live("Plot"));
 		Assert.Equal(0.8f, Get<SpriteRenderer>("Fade").color.a);
 		Do("b");
 		Assert.Equal(3, Scene);
