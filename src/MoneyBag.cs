@@ -26,10 +26,10 @@ public class MoneyBag : MonoBehaviour
 				Object.Destroy(gameObject);
 			}	
 			else{//if no such playerpref exists
-				// The first pickup only creates the key at 0, and the bag stays in place; it must
-				// be touched again to count.
-				PlayerPrefs.SetInt("MoneyLevel", 0);//create one
+				// The first pickup creates the key with its 100, and the bag goes.
+				PlayerPrefs.SetInt("MoneyLevel", 100);//create one
 				PlayerPrefs.Save();
+				Object.Destroy(gameObject);
 			}
 			
 		}//if the money collides with the enemy

@@ -16,8 +16,8 @@ public class j : MonoBehaviour
 	/// </summary>
 	public string fileName = "Level";
 	/// <summary>
-	/// Setting this from the inspector loads fileName on the next frame. Update then clears it, so
-	/// each set loads only once.
+	/// Setting this from the inspector loads fileName on the next frame. Update clears it before
+	/// loading, so each set loads only once, even if the file fails to read.
 	/// </summary>
 	public bool toggle = false;
 	/// <summary>
@@ -149,8 +149,8 @@ public class j : MonoBehaviour
 	public virtual void Update(){
 		if(toggle == true)
 		{
-			ReadLevel();
 			toggle = false;
+			ReadLevel();
 		}
 	}
 	

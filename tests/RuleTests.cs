@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -37,6 +38,8 @@ public class RuleTests : HostTest
 		Assert.Single(All<GameObject>(), o => o.name == "First");
 		Assert.Null(Live("Never"));
 		Assert.Contains("ArgumentOutOfRangeException", output.ToString());
+		Do("set LevelIO j.fileName T", "set LevelIO j.toggle true", "", "", "");
+		Assert.Equal(2, All<GameObject>().Count(o => o.name == "First"));
 	}
 
 	[Fact]
@@ -64,13 +67,12 @@ public class RuleTests : HostTest
 	}
 
 	[Fact]
-	public void FirstMoneyPickupOnlyCreatesTheKey()
+	public void FirstMoneyPickupCreatesTheKeyWithItsMoney()
 	{
 		Test(Floor(-2, 4) + Line("Player", 0, 1, P) + Line("MoneyBag", 2, 1));
 		Frames(40, "Horizontal=1");
-		Assert.True(PlayerPrefs.HasKey("MoneyLevel"));
-		Assert.Equal(0, PlayerPrefs.GetInt("MoneyLevel"));
-		Assert.True(Live("MoneyBag(Clone)"));
+		Assert.Equal(100, PlayerPrefs.GetInt("MoneyLevel"));
+		Assert.Null(Live("MoneyBag(Clone)"));
 	}
 
 	[Fact]
