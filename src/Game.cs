@@ -196,7 +196,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	public void jumpNext () {
-		timeFreeze();
 		win = true;
+		timeFreeze();
 	}
 }
