@@ -14,7 +14,7 @@ public static class Scenes
 	/// by index.</summary>
 	public static readonly string[] names = { "Warning", "main", "Titlescreen", "1-1", "GameJam", "Empty", "LevelEditor", "LevelPlayer" };
 
-	/// <summary>j.cs's slots 0-10: Block, Piston, Spike, Player, Enemy, RezNode, Door, Button, Text, Jump,
+	/// <summary>LevelIO's slots 0-10: Block, Piston, Spike, Player, Enemy, RezNode, Door, Button, Text, Jump,
 	/// MoneyBag.</summary>
 	static GameObject[] prefabs;
 	static GameObject spawnTemp, levelButton;
@@ -215,9 +215,9 @@ public static class Scenes
 		return o;
 	}
 
-	static j LevelIO()
+	static LevelIO LevelIO()
 	{
-		var level = Make("LevelIO").AddComponent<j>();
+		var level = Make("LevelIO").AddComponent<LevelIO>();
 		level.prefabs = prefabs;
 		level.tempSpawn = spawnTemp;
 		return level;
@@ -304,14 +304,14 @@ public static class Scenes
 		foreach (var info in editor.infoUI) Label(info, "");
 		editor.localizationManager = Localization();
 
-		var menus = Make("EditorMenus").AddComponent<k>();
+		var menus = Make("EditorMenus").AddComponent<EditorMenus>();
 		menus.menuObject = editor.textMenu = Make("TextMenu", 0, 0, menus.transform, active: false);
 		menus.nameMenuObj = editor.nameTextPanel = Make("NamePanel", 0, 0, menus.transform, active: false);
 		menus.levelScript = editor;
 		var level = LevelIO();
 		var file = Make("FileName");
 		editor.nameTest = Label(file, "");
-		file.AddComponent<l>().myTarget = level.gameObject;
+		file.AddComponent<FileNameText>().myTarget = level.gameObject;
 		CameraAndMusic(editor.gameObject);
 
 		var hint = Make("EditorHint").AddComponent<NewbiieEditorDetect>();

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A level modifier, added by j.SpawnLine to the object of a "Modifier" line once it has a name. The
-/// name holds the action and, in parentheses, the name of the objects to act on, each argument ended by
-/// a dot: "Color(I.R.G.B.A.)" colours them with 0-255 channels, "Trigger(I)" makes their colliders
-/// triggers. ColorBlockGen.SetColorOutput writes such lines.
+/// A level modifier, added by LevelIO.SpawnLine to the object of a "Modifier" line once it has a name.
+/// The name holds the action and, in parentheses, the name of the objects to act on, each argument
+/// ended by a dot: "Color(I.R.G.B.A.)" colours them with 0-255 channels, "Trigger(I)" makes their
+/// colliders triggers. ColorBlockGen.SetColorOutput writes such lines.
 /// </summary>
 [System.Serializable]
 public class Modifier : MonoBehaviour {

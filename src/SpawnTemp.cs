@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Carries a level across a scene load and spawns it in the loaded scene through that scene's j, on the
-/// LevelIO object. ContentButton names the level; j.Stop sends one without a name to restore the layout
-/// from before the test; the level player holds one for the campaign.
+/// Carries a level across a scene load and spawns it in the loaded scene through that scene's LevelIO,
+/// on the object of that name. ContentButton names the level; LevelIO.Stop sends one without a name to
+/// restore the layout from before the test; the level player holds one for the campaign.
 /// </summary>
 [System.Serializable]
 public class SpawnTemp : MonoBehaviour {
@@ -13,7 +13,7 @@ public class SpawnTemp : MonoBehaviour {
 		levelName = myName;
 	}
 
-	j spawnedInto;
+	LevelIO spawnedInto;
 
 	// The first Update comes after every Start of the scene, so Game has already put the campaign's
 	// level into the Level pref. A named level played with time running stays with the player and
@@ -26,7 +26,7 @@ public class SpawnTemp : MonoBehaviour {
 			Destroy(gameObject);
 			return;
 		}
-		var myLevel = (j) levelObject.GetComponent(typeof(j));
+		var myLevel = (LevelIO) levelObject.GetComponent(typeof(LevelIO));
 		if (myLevel == spawnedInto)
 			return;
 		spawnedInto = myLevel;

@@ -56,7 +56,7 @@ public abstract class HostTest : IDisposable
 	protected static void Editor() { Do("space", "click Menu LevelEditor", ""); }
 	protected static void SwitchTo(int count) { for (int i = 0; i < count; i++) Do("Switch_Object", ""); }
 
-	/// <summary>A line of j.cs's level format.</summary>
+	/// <summary>A line of LevelIO's level format.</summary>
 	protected static string Line(string tag, float x, float y, string name = null, float rotation = 0)
 	{
 		return tag + " " + x + " " + y + " 0 0 0 " + rotation + " 1 1 " + (name ?? tag + "(Clone)") + " \n";

@@ -21,7 +21,7 @@ public class RuleTests : HostTest
 	public void ShortUnknownAndUnnamedLinesFailOrKeepTheirParts()
 	{
 		Editor();
-		var level = Get<j>("LevelIO");
+		var level = Get<LevelIO>("LevelIO");
 		Assert.Throws<ArgumentOutOfRangeException>(() => level.SpawnLine("Blo"));
 		Assert.Throws<NullReferenceException>(() => level.SpawnLine("Crate 1 1 0 0 0 0 1 1 Box "));
 		level.SpawnLine("Text 0 2 0 0 0 0 1 1 two words ");
@@ -38,7 +38,7 @@ public class RuleTests : HostTest
 		Assert.Single(All<GameObject>(), o => o.name == "First");
 		Assert.Null(Live("Never"));
 		Assert.Contains("ArgumentOutOfRangeException", output.ToString());
-		Do("set LevelIO j.fileName T", "set LevelIO j.toggle true", "", "", "");
+		Do("set LevelIO LevelIO.fileName T", "set LevelIO LevelIO.toggle true", "", "", "");
 		Assert.Equal(2, All<GameObject>().Count(o => o.name == "First"));
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class l : MonoBehaviour {
+public class FileNameText : MonoBehaviour {
 
 	public GameObject myTarget;
 

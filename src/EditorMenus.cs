@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
-public class k : MonoBehaviour {
+public class EditorMenus : MonoBehaviour {
 
 	public GameObject menuObject;
 	public GameObject nameMenuObj;

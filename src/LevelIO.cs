@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// fixed order. Loading spawns a prefab per line.
 /// </summary>
 [System.Serializable]
-public class j : MonoBehaviour
+public class LevelIO : MonoBehaviour
 {
 	/// <summary>
 	/// Base file name inside CustomContent. The .d4h extension is added on write and on read.
