@@ -9,14 +9,14 @@ public class DisablePanel : MonoBehaviour {
 	public GameObject myPanel;
 	public InputField myInput;
 
-	public new virtual void Update (){
+	public virtual void Update (){
 
 	}
-	public new virtual void Cancel (){
+	public virtual void Cancel (){
 		myPanel.active = false;
 	}
 
-	public new virtual void UploadUpdate (){
+	public virtual void UploadUpdate (){
 		Debug.Log("Uploading?!");
 		// Reads the file name that UploadToWorkshop.UpdateItemPressed stored, so that button must
 		// be pressed before this panel uploads.
@@ -39,10 +39,10 @@ public class DisablePanel : MonoBehaviour {
 		
 		Debug.Log("CustomContent" + Path.DirectorySeparatorChar + foundFileToUpdate);
 	}
-	public new virtual void Enable (){
+	public virtual void Enable (){
 		myPanel.active = true;
 	}
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

@@ -13,27 +13,27 @@ public class EditorMenus : MonoBehaviour {
 	/// <summary>
 	/// The "EditorInMenu" value is set without Save, so it is not written to disk here.
 	/// </summary>
-	public new virtual void InMenu (){
+	public virtual void InMenu (){
 
 		levelScript.allowInput = false;
 		PlayerPrefs.SetInt("EditorInMenu",1);
 	}
-	public new virtual void EscapedMenu (){
+	public virtual void EscapedMenu (){
 
 		levelScript.allowInput = true;
 		PlayerPrefs.SetInt("EditorInMenu",0);
 	}
-	public new virtual void closeTextMenu (){
+	public virtual void closeTextMenu (){
 
 		menuObject.active = false;
 		EscapedMenu();
 	}
-	public new virtual void closeNameMenu (){
+	public virtual void closeNameMenu (){
 
 		nameMenuObj.active = false;
 		EscapedMenu();
 	}
-	public new virtual void setMyText (string myString){
+	public virtual void setMyText (string myString){
 
 		setText = myString;
 	}
@@ -41,19 +41,19 @@ public class EditorMenus : MonoBehaviour {
 	/// These look up the temporary names "NewText" and "NamedObject", so only one marked object may
 	/// exist at a time, and a missing one throws.
 	/// </summary>
-	public new virtual void resetMostRecentText (){
+	public virtual void resetMostRecentText (){
 		GameObject findObj = GameObject.Find("NewText");
 		
 		findObj.name = "Text(Clone)";
 	}
-	public new virtual void resetMostRecentObject (){
+	public virtual void resetMostRecentObject (){
 		GameObject findObj = GameObject.Find("NamedObject");
 		
 		// The object is a copy of the editor's current preview, so the preview's name plus "(Clone)"
 		// gives the name a fresh instance would get, e.g. "DumbEnemy" gives "DumbEnemy(Clone)".
 		findObj.name = RuntimeServices.op_Addition(levelScript.myObjs[levelScript.objIndex].name,"(Clone)");
 	}
-	public new virtual void markMostRecentText (){
+	public virtual void markMostRecentText (){
 		// Spaces become underscores, so "my sign" turns into "my_sign".
 		setText = setText.Replace(" ","_");
 
@@ -64,7 +64,7 @@ public class EditorMenus : MonoBehaviour {
 		findObj.BroadcastMessage("Start");
 	}
 
-	public new virtual void SetRecentObjectName (){
+	public virtual void SetRecentObjectName (){
 		GameObject findObj = GameObject.Find("NamedObject");
 		
 		setText = setText.Replace(" ","_");
@@ -72,6 +72,6 @@ public class EditorMenus : MonoBehaviour {
 
 	}
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

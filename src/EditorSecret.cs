@@ -8,7 +8,7 @@ public class EditorSecret : MonoBehaviour {
 	public AudioSource musicSource;
 	public float musicVolume;
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// The first run stores 1 but leaves musicVolume at its field value until the next start.
 		if (PlayerPrefs.HasKey("MusicVolume")) {
 
@@ -20,7 +20,7 @@ public class EditorSecret : MonoBehaviour {
 		}
 	}
 
-	public new virtual void Update (){
+	public virtual void Update (){
 		if (Input.GetKeyDown(keyName)) {
 			Application.LoadLevel(sceneName);
 		}
@@ -31,7 +31,7 @@ public class EditorSecret : MonoBehaviour {
 		// Volume is reapplied every frame, so the source volume always follows musicVolume.
 		musicSource.volume = musicVolume;
 	}
-	public new virtual void ToggleMusic (){
+	public virtual void ToggleMusic (){
 		// Any nonzero volume counts as on, so the toggle only switches between 0 and 1.
 		if (musicSource.volume == 0) {
 			musicVolume = 1;
@@ -43,6 +43,6 @@ public class EditorSecret : MonoBehaviour {
 	}
 
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

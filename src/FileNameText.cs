@@ -8,12 +8,12 @@ public class FileNameText : MonoBehaviour {
 
 	public GameObject myTarget;
 
-	public new virtual void UpdateText (){
+	public virtual void UpdateText (){
 		// The text is written by name to the "fileName" property of the first MonoBehaviour found
 		// on myTarget, so component order matters.
 		RuntimeServices.SetProperty(myTarget.GetComponent(typeof(MonoBehaviour)), "fileName", ((Text)GetComponent(typeof(Text))).text);
 	}
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

@@ -9,14 +9,14 @@ public class IfPrefDisable : MonoBehaviour {
 	public int expectedValue;
 	public bool loaded;
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		 // A missing key reads as 0, so an expected value of 0 hides this object on first run.
 		 if (PlayerPrefs.GetInt(mypref) == expectedValue) {
 
 			gameObject.active = false;
 		 }
 	}
-	public new virtual void OnEnable (){
+	public virtual void OnEnable (){
 		 // The first enable only sets the flag; later enables record 1, and disabling always
 		 // records 0.
 		 if (loaded == true) {
@@ -27,12 +27,12 @@ public class IfPrefDisable : MonoBehaviour {
 			loaded = true;
 		}
 	}
-	public new virtual void OnDisable (){
+	public virtual void OnDisable (){
 		Debug.Log("Disabled");
 		PlayerPrefs.SetInt(mypref,0);
 		PlayerPrefs.Save ();
 
 	}
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

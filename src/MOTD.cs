@@ -11,11 +11,11 @@ public class MOTD : MonoBehaviour {
 	"token=YOUR_ACCESS_TOKEN&includes_info_params=true";
 	public WWW web;
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// Only one request is made, in Start, and a failed one ends with its error text shown.
 		web = new WWW(link);
 	}
-	public new virtual void Update (){
+	public virtual void Update (){
 
 		// The text is set every frame; once the download is done it overwrites any other change.
 		if (web.isDone) {
@@ -27,6 +27,6 @@ public class MOTD : MonoBehaviour {
 		}
 	}
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

@@ -14,7 +14,7 @@ public class NewTitleScreen : MonoBehaviour {
 	public string gameJamScene;
 	public MonoBehaviour flashScript;
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// The time scale is reset because LevelEditor sets it to 0 before it leaves.
 		Time.timeScale = 1;
 		// The level is cleared and campaign mode is switched off, so other scenes start from a
@@ -27,33 +27,33 @@ public class NewTitleScreen : MonoBehaviour {
 			flashScript.enabled = false;			
 		}
 	}
-	public new virtual void Play (){
+	public virtual void Play (){
 		titleCanvas.active = false;
 		playCanvas.active = true;
 	}
-	public new virtual void CustomContent (){
+	public virtual void CustomContent (){
 		titleCanvas.active = false;
 		contentCanvas.active = true;
 		contentBack.active = true;
 	}
-	public new virtual void CustomBack (){
+	public virtual void CustomBack (){
 		titleCanvas.active = true;
 		contentCanvas.active = false;
 		contentBack.active = false;
 	}
-	public new virtual void TitleBack (){
+	public virtual void TitleBack (){
 		titleCanvas.active = true;
 		playCanvas.active = false;
 	}
-	public new virtual void LevelEditor (){
+	public virtual void LevelEditor (){
 		// The editor scene starts paused.
 		Time.timeScale = 0;
 		Application.LoadLevel(editorScene);
 	}
-	public new virtual void LoadGameJam (){
+	public virtual void LoadGameJam (){
 		Application.LoadLevel(gameJamScene);
 	}
-	public new virtual void Campaign (){
+	public virtual void Campaign (){
 		
 		// Starting a campaign clears level, money, time and deaths, and saves before the scene
 		// loads so the new scene reads the reset values.
@@ -68,9 +68,9 @@ public class NewTitleScreen : MonoBehaviour {
 
 		Application.LoadLevel(campaignScene);
 	}
-	public new virtual void Exit (){
+	public virtual void Exit (){
 		Application.Quit ();
 	}
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

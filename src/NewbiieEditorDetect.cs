@@ -9,27 +9,27 @@ public class NewbiieEditorDetect : MonoBehaviour {
 	public string myURL=string.Empty;
 	public string myKey="usedEditor";
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// Only the key's presence is checked, so any stored value hides the hint.
 		if (!PlayerPrefs.HasKey(myKey)) {
 
 			targetCanvas.active = true;	
 		}
 	}
-	public new virtual void Close (){
+	public virtual void Close (){
 
 		PlayerPrefs.SetInt(myKey,1);
 		PlayerPrefs.Save ();
 		targetCanvas.active = false;
 
 	}
-	public new virtual void openLink (){
+	public virtual void openLink (){
 
 		Application.OpenURL(myURL);
 		// Opening the link also counts as seen.
 		Close();
 	}
 
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

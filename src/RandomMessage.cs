@@ -13,15 +13,15 @@ public class RandomMessage : MonoBehaviour {
 	public float myScaleMin=0.35f;
 	public float speed=1f;
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// The upper bound of Random.Range for ints is exclusive, so every index is valid; an empty
 		// array throws.
 		myText.text = messages [UnityEngine.Random.Range(0,messages.Length)];
 	}
-	public new virtual void newMessage (){
+	public virtual void newMessage (){
 		myText.text = messages [UnityEngine.Random.Range(0,messages.Length)];
 	}
-	public new virtual void flipScale (){
+	public virtual void flipScale (){
 		if (Up == false) {
 			Up = true;
 		} else {
@@ -29,7 +29,7 @@ public class RandomMessage : MonoBehaviour {
 			Up = false;
 		}
 	}
-	public new virtual void Update (){
+	public virtual void Update (){
 		bool doIf = true;
 		if (Up == false) {
 			// Both axes must be past the limit before either one moves; x and y change by the same
@@ -93,6 +93,6 @@ public class RandomMessage : MonoBehaviour {
 			newMessage();
 		}
 	}
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }

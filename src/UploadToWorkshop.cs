@@ -11,7 +11,7 @@ public class UploadToWorkshop : MonoBehaviour {
 	public string fileID;
 
 
-	public new virtual void Start (){
+	public virtual void Start (){
 		// This needs a ContentButton on the parent; its file name is read once at start.
 		myFile = ((ContentButton)transform.parent.GetComponent(typeof(ContentButton))).fileName;
 
@@ -27,7 +27,7 @@ public class UploadToWorkshop : MonoBehaviour {
 
 	}
 
-	public new virtual void Pressed() {
+	public virtual void Pressed() {
 
 		UnityRuntimeServices.Invoke(GameObject.Find("SteamManager").GetComponent("SteamWorkshop"), "SaveToWorkshop", new object[]{
 			"CustomContent" + Path.DirectorySeparatorChar + myFile, File.ReadAllText("CustomContent" + Path.DirectorySeparatorChar + myFile), myFile,"I uploaded this from Death Game+! Try it out!", null, null}, typeof(MonoBehaviour));
@@ -36,7 +36,7 @@ public class UploadToWorkshop : MonoBehaviour {
 		PlayerPrefs.Save ();
 	}
 
-	public new virtual void UpdateItemPressed (){
+	public virtual void UpdateItemPressed (){
 
 		// DisablePanel.UploadUpdate reads this saved name later.
 		PlayerPrefs.SetString("myFile", myFile);
@@ -45,8 +45,8 @@ public class UploadToWorkshop : MonoBehaviour {
 		GameObject.Find("UpdatePanel").BroadcastMessage("Enable");
 	}
 
-	public new virtual void Update (){
+	public virtual void Update (){
 	}
-	public new virtual void Main (){
+	public virtual void Main (){
 	}
 }
