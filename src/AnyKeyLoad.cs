@@ -19,9 +19,8 @@ public class AnyKeyLoad : MonoBehaviour {
 		// Clamping lets the exact 0 and 1 checks below hit, so the fade flips direction; at speed
 		// 5 one fade takes 0.2 seconds.
 		timer = Mathf.Clamp(timer,0f,1f);
-		float AA = timer;
 		
-		Color CC = GetComponent<Text>().color; CC.a = AA; GetComponent<Text>().color = CC;
+		Color CC = GetComponent<Text>().color; CC.a = timer; GetComponent<Text>().color = CC;
 		
 		if(timer == 1)
 		timerstate = !timerstate;

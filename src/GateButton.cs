@@ -9,8 +9,7 @@ public class GateButton : MonoBehaviour
 	/// Toggles the door's active state, so a second press undoes the first.
 	/// </summary>
 	public virtual void  gateSwitch (){
-		bool TRUE = true;
-		if(door.active == TRUE)//if the gate is opened
+		if(door.active == true)//if the gate is opened
 			door.active = false;//close it
 		else//obviously, if it's not already open
 			door.active = true;//open it

@@ -64,19 +64,17 @@ public class Human : MonoBehaviour {
 	public void Jump () {
 		// Jumps only when not already rising, so repeated calls give no extra lift in mid-air.
 		if(((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity.y <= 0.1f){
-			float y = jumpForce;
 			Vector2 v = ((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity;
-			v.y = y;
+			v.y = jumpForce;
 			((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity = v;
 		}
 	}
 	
 	public void Die () {
 		((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).fixedAngle = false;
-		int z = 90;
 		Quaternion rot = transform.rotation;
 		Vector3 euler = rot.eulerAngles;
-		euler.z = z;
+		euler.z = 90;
 		rot.eulerAngles = euler;
 		transform.rotation = rot;
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sortingOrder = -1;
@@ -90,10 +88,9 @@ public class Human : MonoBehaviour {
 	
 	public void Revive () {
 		((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).fixedAngle = true;
-		int z = 0;
 		Quaternion rot = transform.rotation;
 		Vector3 euler = rot.eulerAngles;
-		euler.z = z;
+		euler.z = 0;
 		rot.eulerAngles = euler;
 		transform.rotation = rot;
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sortingOrder = 0;
@@ -125,9 +122,8 @@ public class Human : MonoBehaviour {
 	}
 	
 	public void Friction () {
-		float x = ((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity.x*.8f;
 		Vector2 v = ((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity;
-		v.x = x;
+		v.x = v.x*.8f;
 		((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity = v;
 	}
 	
@@ -143,15 +139,13 @@ public class Human : MonoBehaviour {
 		
 		if(transform.parent == null){
 			if(moveForce > 0){
-				int x = 1;
 				Vector3 v = transform.localScale;
-				v.x = x;
+				v.x = 1;
 				transform.localScale = v;
 			}
 			if(moveForce < 0){
-				int x2 = -1;
 				Vector3 v2 = transform.localScale;
-				v2.x = x2;
+				v2.x = -1;
 				transform.localScale = v2;
 			}
 		}
@@ -161,15 +155,13 @@ public class Human : MonoBehaviour {
 			if(myScale==Vector3.zero)
 			myScale = transform.localScale;
 			if(moveForce > 0){
-				float x4 = myScale.x;
 				Vector3 v4 = transform.localScale;
-				v4.x = x4;
+				v4.x = myScale.x;
 				transform.localScale = v4;
 			}
 			if(moveForce < 0){
-				float x3 = -myScale.x;
 				Vector3 v3 = transform.localScale;
-				v3.x = x3;
+				v3.x = -myScale.x;
 				transform.localScale = v3;
 			}
 		}
@@ -210,9 +202,8 @@ public class Human : MonoBehaviour {
 		// stairStepHeight, so it climbs small steps.
 		if(coll.contacts[0].point.y > transform.position.y-stepUpHeight){
 			if(coll.contacts[0].normal.y != 1){
-				float y = transform.position.y+stairStepHeight;
 				Vector3 v = transform.position;
-				v.y = y;
+				v.y = transform.position.y+stairStepHeight;
 				transform.position = v;
 			}
 		}

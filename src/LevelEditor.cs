@@ -29,22 +29,21 @@ public class LevelEditor : MonoBehaviour
 //Update.
 	public virtual void Update ()
 	{
-		var active = true;
 		// Edit mode holds whenever timeScale is not exactly 1.
 		if (Time.timeScale != 1) {
 			UpdateUI ();
 			//Show active object, all others are disabled
 			myObjs [objIndex].active = true;
 			//Rotate, in big steps while sprinting
-			if (Input.GetButtonDown ("Rotate Object") && Input.GetButton ("Sprint") && allowInput == active) {
+			if (Input.GetButtonDown ("Rotate Object") && Input.GetButton ("Sprint") && allowInput == true) {
 				// With sprint held, each press rotates by 30 degrees. Without sprint, rotation is
 				// 1 degree per frame while the button is held.
 				myObjs [objIndex].transform.Rotate (0, 0, 30);
-			} else if (Input.GetButton ("Rotate Object") && !Input.GetButton ("Sprint") && allowInput == active) {
+			} else if (Input.GetButton ("Rotate Object") && !Input.GetButton ("Sprint") && allowInput == true) {
 				myObjs [objIndex].transform.Rotate (0, 0, 1);
 			}
 //Scale objects
-			if (Input.GetButton ("Scale") && !Input.GetButton ("Sprint") && allowInput == active) {
+			if (Input.GetButton ("Scale") && !Input.GetButton ("Sprint") && allowInput == true) {
 				//Horizontly
 				var myScale = myObjs [objIndex].transform.localScale;
 				// Unscaled time is used because timeScale 0 makes deltaTime zero. With full axis
@@ -55,7 +54,7 @@ public class LevelEditor : MonoBehaviour
 				myScale = myObjs [objIndex].transform.localScale;
 				myScale.y = myObjs [objIndex].transform.localScale.y + Input.GetAxisRaw ("Vertical") * baseMovement * Time.unscaledDeltaTime;
 				myObjs [objIndex].transform.localScale = myScale;
-			} else if (Input.GetButton ("Scale") && Input.GetButton ("Sprint") && allowInput == active) {
+			} else if (Input.GetButton ("Scale") && Input.GetButton ("Sprint") && allowInput == true) {
 				//Horizontly
 				var myScale = myObjs [objIndex].transform.localScale;
 				// With sprint held, scaling uses slowSpeed: 0.025 per second at the defaults.
@@ -66,18 +65,17 @@ public class LevelEditor : MonoBehaviour
 				myScale.y = myObjs [objIndex].transform.localScale.y + Input.GetAxisRaw ("Vertical") * baseMovement * slowSpeed * Time.unscaledDeltaTime;
 				myObjs [objIndex].transform.localScale = myScale;
 				//Reset rotation
-				if (Input.GetButtonDown ("Rotate Object") && allowInput == active) {
-			// Only z is reset, and the x and y angles are kept.
-			var myZ=0;
+				if (Input.GetButtonDown ("Rotate Object") && allowInput == true) {
+					// Only z is reset, and the x and y angles are kept.
 					var myRotation = myObjs [objIndex].transform.localRotation;
 					var myEuler = myRotation.eulerAngles;
-					myEuler.z = myZ;
+					myEuler.z = 0;
 					myRotation.eulerAngles = myEuler;
 					myObjs [objIndex].transform.localRotation = myRotation;
 				}
 			}
 //Move camera in increments
-			if (Input.GetButton ("Sprint") && !Input.GetButton ("Scale") && allowInput == active) {
+			if (Input.GetButton ("Sprint") && !Input.GetButton ("Scale") && allowInput == true) {
 				if (!slowMovement) {
 					// Sprint multiplies by slowSpeed, so it moves slower: 0.025 per second at the
 					// defaults, and 0.0125 in slow mode.
@@ -93,7 +91,7 @@ public class LevelEditor : MonoBehaviour
 					this.transform.position = new Vector3(this.transform.position.x, verBase, this.transform.position.z);
 				}
 	//Move camera default
-			}else if (!Input.GetButton ("Scale") && allowInput == active) {
+			}else if (!Input.GetButton ("Scale") && allowInput == true) {
 				if (!slowMovement) {
 					var HorBase = this.transform.position.x + (Input.GetAxisRaw ("Horizontal") * baseMovement * Time.unscaledDeltaTime);
 					this.transform.position = new Vector3(HorBase, this.transform.position.y, this.transform.position.z);
@@ -107,7 +105,7 @@ public class LevelEditor : MonoBehaviour
 				}
 			}
 //spawn active object
-			if (Input.GetButtonDown ("Jump") && allowInput == active) {
+			if (Input.GetButtonDown ("Jump") && allowInput == true) {
 				// The copy takes the preview object's position and rotation. Turning allowInput
 				// off blocks input until something outside this method turns it back on.
 				var myObj = (GameObject) Instantiate (myObjs [objIndex], myObjs [objIndex].transform.position, myObjs [objIndex].transform.rotation);
@@ -117,14 +115,14 @@ public class LevelEditor : MonoBehaviour
 					allowInput = false;
 				}
 				// When naming is on, this overrides the "NewText" name given above.
-				if (nameObjects == active) {
+				if (nameObjects == true) {
 					myObj.name = "NamedObject";
 					allowInput = false;
 					nameTextPanel.active = true;
 				}
 			}
 //Change the object.
-			if (Input.GetButtonDown ("Switch Object") && allowInput == active) {
+			if (Input.GetButtonDown ("Switch Object") && allowInput == true) {
 				//next object
 				objIndex++;
 				//hide previous object

@@ -27,11 +27,10 @@ public class NewButton : MonoBehaviour
 	/// </summary>
 	public virtual void  gateSwitch (){
 		//function to flip the state of a door
-		bool TRUE = true;
 		for(int i = 0;(i < door.Length);i++)
 		{
 			//go through the doors, if the door is active
-			if(door[i].active == TRUE)
+			if(door[i].active == true)
 			{
 				door[i].active = false;//deactivate it if it was active
 				((SpriteRenderer)myRenderer).sprite = sprites[0];//also change the button sprite

@@ -82,7 +82,6 @@ public class Player : MonoBehaviour
 	/// Casts three rays 0.25 apart so the player still counts as grounded when standing on an edge.
 	/// </summary>
 	public virtual bool groundCheck (){
-		bool TRUE = true;
 		RaycastHit2D groundRay = Physics2D.Raycast(transform.position, -Vector2.up, groundDistance);//raycast that's created out from the middle of the object
 		Vector3 rayLeft = transform.position;//instantiate this value
 		rayLeft.x = rayLeft.x - 0.25f;//create raycasts on the left and right sides of the player as well
@@ -125,7 +124,7 @@ public class Player : MonoBehaviour
 		{
 			// When no ray hits, it relies on colGrounded, which OnCollisionStay2D sets for blocks
 			// below.
-			if (colGrounded != TRUE) return false;
+			if (colGrounded != true) return false;
 			return true;
 		}
 	}
@@ -139,8 +138,7 @@ public class Player : MonoBehaviour
 		//make sure that the player isn't already jumping, then make them able to jump with the air velocity
 		if(((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity.y <= 0.1f)
 		{
-			var tempVec = new Vector2(((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity.x, jumpSpeed); 
-			((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity = tempVec;
+			((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(((Rigidbody2D)GetComponent(typeof(Rigidbody2D))).velocity.x, jumpSpeed);
 		}
 	}
 	
@@ -203,10 +201,9 @@ public class Player : MonoBehaviour
 		//this checks to see if the sprite has gone through one iteration
 		//then increases the sprite index
 		//so the animation isn't too quick
-		bool TRUE = true;
 		// The frame advances only after spriteTimer has raised newFrame, about every 0.3 seconds,
 		// not every call.
-		if(newFrame == TRUE)
+		if(newFrame == true)
 		{
  			spriteIndex = spriteIndex + 1;
 			newFrame = false;
@@ -241,16 +238,14 @@ public class Player : MonoBehaviour
 
 			if(Input.GetAxis("Horizontal") > 0)
 			{
-				var temp1 = myScale.x;
 				var vec3 = transform.localScale;
-				vec3.x = temp1;
+				vec3.x = myScale.x;
 				transform.localScale = vec3;
 			}
 			if(Input.GetAxis("Horizontal") < 0)
 			{
-				var temp2 = myScale.x * -1;
 				var vec4 = transform.localScale;
-				vec4.x = temp2;
+				vec4.x = myScale.x * -1;
 				transform.localScale = vec4;
 			}
 		}
@@ -300,10 +295,9 @@ public class Player : MonoBehaviour
 		
 		//checks if the game object is moving, and if the ground is underneath it
 		//then makes the sprite iterate
-		bool TRUE = true;
 		// Movement runs before the ground checks, so input still applies while in the air.
 		Movement();
-		if(Input.GetAxis("Horizontal") != 0 && groundCheck() == TRUE)
+		if(Input.GetAxis("Horizontal") != 0 && groundCheck() == true)
 		{
 			iterateWalkSprites();
 		}
@@ -312,7 +306,7 @@ public class Player : MonoBehaviour
 			resetSprite();
 		
 		// Groundcheck is called again here, so jumping uses the same rays as the sprite choice.
-		if (Input.GetButton("Jump") && groundCheck() == TRUE)//if the inpute button is jump, as set in unity input manager. and the ground is underneath them
+		if (Input.GetButton("Jump") && groundCheck() == true)//if the inpute button is jump, as set in unity input manager. and the ground is underneath them
 			Jump ();//execute the jump
 
 		spriteTimer();//activate the sprite timer
@@ -322,9 +316,8 @@ public class Player : MonoBehaviour
 	{
 		//using fixed update for friction, which will be performed on ate intervals.
 		//this makes exceptions for if the object is on ice, so we can use all forces
-		bool TRUE = true;
 		// Friction is skipped on ice, so speed keeps building while input is held.
-		if(touchingIce != TRUE)//if not touching ice
+		if(touchingIce != true)//if not touching ice
 			Friction();
 	}
 	
@@ -332,10 +325,9 @@ public class Player : MonoBehaviour
 	{
 		//used for stairstepping
 		//the player can step upward by stepping on the corner of the object they're colliding with
-		bool TRUE = true;
 		// Only contacts well below the center count, so the top of a box does not lift the player
 		// into the air.
-		if(coll.contacts[0].point.y <= transform.position.y-stepUpHeight && groundCheck() == TRUE)//if we collide with the body of the object below us the the mid height
+		if(coll.contacts[0].point.y <= transform.position.y-stepUpHeight && groundCheck() == true)//if we collide with the body of the object below us the the mid height
 			//not the top of the box collider, to avoid stepping into the air, taking damage from traps, etc
 		{
 			// A near-horizontal normal means a side hit, so this is the corner of a step and not

@@ -30,7 +30,6 @@ public class RandomMessage : MonoBehaviour {
 		}
 	}
 	public virtual void Update (){
-		bool doIf = true;
 		if (Up == false) {
 			// Both axes must be past the limit before either one moves; x and y change by the same
 			// amount so they stay in step.
@@ -39,37 +38,33 @@ public class RandomMessage : MonoBehaviour {
 				if (transform.localScale.y > myScaleMin) {
 					// At speed 1 and 60 fps each frame changes the scale by about 0.0167, so going
 					// from 0.35 to 1.5 takes about 69 frames.
-					float newScaleX = (transform.localScale.x -(Time.deltaTime*speed) );
-					Vector3 doV = transform.localScale;
+					Vector3 newScaleX = transform.localScale;
 					
-					doV.x = newScaleX;
-					transform.localScale = (doV);
+					newScaleX.x = transform.localScale.x -(Time.deltaTime*speed);
+					transform.localScale = newScaleX;
 
-					float newScaleY = (transform.localScale.y -(Time.deltaTime*speed) );
-					Vector3 doVY= transform.localScale;
+					Vector3 newScaleY = transform.localScale;
 					
-					doVY.y = newScaleY;
-					transform.localScale = (doVY);
+					newScaleY.y = transform.localScale.y -(Time.deltaTime*speed);
+					transform.localScale = newScaleY;
 					
 				}
 			}
 
 		}else {
-			if (Up == doIf) {
+			if (Up == true) {
 				if (transform.localScale.x < myScaleMax) {
 
 					if (transform.localScale.y < myScaleMax) {
-						float newScaleX = (transform.localScale.x +(Time.deltaTime*speed) );
-						Vector3 doV = transform.localScale;
+						Vector3 newScaleX = transform.localScale;
 						
-						doV.x = newScaleX;
-						transform.localScale = (doV);
+						newScaleX.x = transform.localScale.x +(Time.deltaTime*speed);
+						transform.localScale = newScaleX;
 						
-						float newScaleY = (transform.localScale.y +(Time.deltaTime*speed) );
-						Vector3 doVY= transform.localScale;
+						Vector3 newScaleY = transform.localScale;
 						
-						doVY.y = newScaleY;
-						transform.localScale = (doVY);
+						newScaleY.y = transform.localScale.y +(Time.deltaTime*speed);
+						transform.localScale = newScaleY;
 						
 					}
 				}
