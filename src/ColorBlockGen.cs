@@ -27,7 +27,7 @@ public string output;
 				if (Image.GetPixel(x,y).a!=0) {
 					// Pixel (x,y) lands at world (x,y,0) times PosMod. With PosMod 0.1, pixel (3,5)
 					// lands at (0.3,0.5,0).
-					GameObject spritePix= (GameObject) Instantiate((Object) block, new Vector3(x,y,0)*PosMod, Quaternion.identity);
+					GameObject spritePix= (GameObject) Instantiate(block, new Vector3(x,y,0)*PosMod, Quaternion.identity);
 
 					spritePix.transform.localScale=scale;
 					spritePix.GetComponent<SpriteRenderer>().color=Image.GetPixel(x,y);

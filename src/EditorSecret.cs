@@ -16,7 +16,7 @@ public class EditorSecret : MonoBehaviour {
 
 		} else {
 
-			PlayerPrefs.SetFloat("MusicVolume",((float)1));
+			PlayerPrefs.SetFloat("MusicVolume",1);
 		}
 	}
 

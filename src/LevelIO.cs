@@ -225,83 +225,83 @@ public class LevelIO : MonoBehaviour
 	/// copy.
 	/// </summary>
 	public virtual void WriteTemp(){
-		object file = Application.platform == RuntimePlatform.WindowsPlayer ? File.CreateText((("CustomContent" + Path.DirectorySeparatorChar) + "Temp.d4h")) : 
+		StreamWriter file = Application.platform == RuntimePlatform.WindowsPlayer ? File.CreateText((("CustomContent" + Path.DirectorySeparatorChar) + "Temp.d4h")) : 
 			File.CreateText((("CustomContent/") + "Temp.d4h"));
 
 		GameObject[] blocks = GameObject.FindGameObjectsWithTag("Block");   
 		for(var i = 0; i < blocks.Length; i++){
 			if( blocks[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Block " + blocks[i].transform.position.x + " " + blocks[i].transform.position.y + " " + blocks[i].transform.position.z + " " + blocks[i].transform.rotation.eulerAngles.x + " " + blocks[i].transform.rotation.eulerAngles.y + " " + blocks[i].transform.rotation.eulerAngles.z + " " + blocks[i].transform.localScale.x + " " + blocks[i].transform.localScale.y + " " + blocks[i].transform.name + " ");
+				file.WriteLine("Block " + blocks[i].transform.position.x + " " + blocks[i].transform.position.y + " " + blocks[i].transform.position.z + " " + blocks[i].transform.rotation.eulerAngles.x + " " + blocks[i].transform.rotation.eulerAngles.y + " " + blocks[i].transform.rotation.eulerAngles.z + " " + blocks[i].transform.localScale.x + " " + blocks[i].transform.localScale.y + " " + blocks[i].transform.name + " ");
 			}
 			
 		}
 		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");     
 		for(var i = 0; i < players.Length; i++){
 			if( players[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Player " + players[i].transform.position.x + " " + players[i].transform.position.y + " " + players[i].transform.position.z + " " + players[i].transform.rotation.eulerAngles.x + " " + players[i].transform.rotation.eulerAngles.y + " " + players[i].transform.rotation.eulerAngles.z + " " + players[i].transform.localScale.x + " " + players[i].transform.localScale.y + " " + players[i].transform.name + " ");
+				file.WriteLine("Player " + players[i].transform.position.x + " " + players[i].transform.position.y + " " + players[i].transform.position.z + " " + players[i].transform.rotation.eulerAngles.x + " " + players[i].transform.rotation.eulerAngles.y + " " + players[i].transform.rotation.eulerAngles.z + " " + players[i].transform.localScale.x + " " + players[i].transform.localScale.y + " " + players[i].transform.name + " ");
 			}
 		}
 		GameObject[] pistons = GameObject.FindGameObjectsWithTag("Piston");     
 		for(var i = 0; i < pistons.Length; i++){
 			if( pistons[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Piston " + pistons[i].transform.position.x + " " + pistons[i].transform.position.y + " " + pistons[i].transform.position.z + " " + pistons[i].transform.rotation.eulerAngles.x + " " + pistons[i].transform.rotation.eulerAngles.y + " " + pistons[i].transform.rotation.eulerAngles.z + " " + pistons[i].transform.localScale.x + " " + pistons[i].transform.localScale.y + " " + pistons[i].transform.name + " ");
+				file.WriteLine("Piston " + pistons[i].transform.position.x + " " + pistons[i].transform.position.y + " " + pistons[i].transform.position.z + " " + pistons[i].transform.rotation.eulerAngles.x + " " + pistons[i].transform.rotation.eulerAngles.y + " " + pistons[i].transform.rotation.eulerAngles.z + " " + pistons[i].transform.localScale.x + " " + pistons[i].transform.localScale.y + " " + pistons[i].transform.name + " ");
 			}
 		}
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");	
 		for(var i = 0; i < enemies.Length; i++){
 			if( enemies[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Enemy " + enemies[i].transform.position.x + " " + enemies[i].transform.position.y + " " + enemies[i].transform.position.z + " " + enemies[i].transform.rotation.eulerAngles.x + " " + enemies[i].transform.rotation.eulerAngles.y + " " + enemies[i].transform.rotation.eulerAngles.z + " " + enemies[i].transform.localScale.x + " " + enemies[i].transform.localScale.y + " " + enemies[i].transform.name + " ");
+				file.WriteLine("Enemy " + enemies[i].transform.position.x + " " + enemies[i].transform.position.y + " " + enemies[i].transform.position.z + " " + enemies[i].transform.rotation.eulerAngles.x + " " + enemies[i].transform.rotation.eulerAngles.y + " " + enemies[i].transform.rotation.eulerAngles.z + " " + enemies[i].transform.localScale.x + " " + enemies[i].transform.localScale.y + " " + enemies[i].transform.name + " ");
 			}
 		}
 		GameObject[] spikes = GameObject.FindGameObjectsWithTag("Spike");	
 		for(var i = 0; i < spikes.Length; i++){
 			if( spikes[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Spike " + spikes[i].transform.position.x + " " + spikes[i].transform.position.y + " " + spikes[i].transform.position.z + " " + spikes[i].transform.rotation.eulerAngles.x + " " + spikes[i].transform.rotation.eulerAngles.y + " " + spikes[i].transform.rotation.eulerAngles.z + " " + spikes[i].transform.localScale.x + " " + spikes[i].transform.localScale.y + " " + spikes[i].transform.name + " ");
+				file.WriteLine("Spike " + spikes[i].transform.position.x + " " + spikes[i].transform.position.y + " " + spikes[i].transform.position.z + " " + spikes[i].transform.rotation.eulerAngles.x + " " + spikes[i].transform.rotation.eulerAngles.y + " " + spikes[i].transform.rotation.eulerAngles.z + " " + spikes[i].transform.localScale.x + " " + spikes[i].transform.localScale.y + " " + spikes[i].transform.name + " ");
 			}
 		}
 		GameObject[] reznodes = GameObject.FindGameObjectsWithTag("RezNode");	
 		for(var i = 0; i < reznodes.Length; i++){
 			if( reznodes[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("RezNode " + reznodes[i].transform.position.x + " " + reznodes[i].transform.position.y + " " + reznodes[i].transform.position.z + " " + reznodes[i].transform.rotation.eulerAngles.x + " " + reznodes[i].transform.rotation.eulerAngles.y + " " + reznodes[i].transform.rotation.eulerAngles.z + " " + reznodes[i].transform.localScale.x + " " + reznodes[i].transform.localScale.y + " " + reznodes[i].transform.name + " ");
+				file.WriteLine("RezNode " + reznodes[i].transform.position.x + " " + reznodes[i].transform.position.y + " " + reznodes[i].transform.position.z + " " + reznodes[i].transform.rotation.eulerAngles.x + " " + reznodes[i].transform.rotation.eulerAngles.y + " " + reznodes[i].transform.rotation.eulerAngles.z + " " + reznodes[i].transform.localScale.x + " " + reznodes[i].transform.localScale.y + " " + reznodes[i].transform.name + " ");
 			}
 		}
 		GameObject[] doors = GameObject.FindGameObjectsWithTag("Door");	
 		for(var i = 0; i < doors.Length; i++){
 			if( doors[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Door " + doors[i].transform.position.x + " " + doors[i].transform.position.y + " " + doors[i].transform.position.z + " " + doors[i].transform.rotation.eulerAngles.x + " " + doors[i].transform.rotation.eulerAngles.y + " " + doors[i].transform.rotation.eulerAngles.z + " " + doors[i].transform.localScale.x + " " + doors[i].transform.localScale.y + " " + doors[i].transform.name + " ");
+				file.WriteLine("Door " + doors[i].transform.position.x + " " + doors[i].transform.position.y + " " + doors[i].transform.position.z + " " + doors[i].transform.rotation.eulerAngles.x + " " + doors[i].transform.rotation.eulerAngles.y + " " + doors[i].transform.rotation.eulerAngles.z + " " + doors[i].transform.localScale.x + " " + doors[i].transform.localScale.y + " " + doors[i].transform.name + " ");
 			}
 		}
 		GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");	
 		for(var i = 0; i < buttons.Length; i++){
 			if( buttons[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Button " + buttons[i].transform.position.x + " " + buttons[i].transform.position.y + " " + buttons[i].transform.position.z + " " + buttons[i].transform.rotation.eulerAngles.x + " " + buttons[i].transform.rotation.eulerAngles.y + " " + buttons[i].transform.rotation.eulerAngles.z + " " + buttons[i].transform.localScale.x + " " + buttons[i].transform.localScale.y + " " + buttons[i].transform.name + " ");
+				file.WriteLine("Button " + buttons[i].transform.position.x + " " + buttons[i].transform.position.y + " " + buttons[i].transform.position.z + " " + buttons[i].transform.rotation.eulerAngles.x + " " + buttons[i].transform.rotation.eulerAngles.y + " " + buttons[i].transform.rotation.eulerAngles.z + " " + buttons[i].transform.localScale.x + " " + buttons[i].transform.localScale.y + " " + buttons[i].transform.name + " ");
 			}
 		}
 		GameObject[] texts = GameObject.FindGameObjectsWithTag("Text");	
 		for(var i = 0; i < texts.Length; i++){
 			if( texts[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Text " + texts[i].transform.position.x + " " + texts[i].transform.position.y + " " + texts[i].transform.position.z + " " + texts[i].transform.rotation.eulerAngles.x + " " + texts[i].transform.rotation.eulerAngles.y + " " + texts[i].transform.rotation.eulerAngles.z + " " + texts[i].transform.localScale.x + " " + texts[i].transform.localScale.y + " " + texts[i].transform.name + " ");
+				file.WriteLine("Text " + texts[i].transform.position.x + " " + texts[i].transform.position.y + " " + texts[i].transform.position.z + " " + texts[i].transform.rotation.eulerAngles.x + " " + texts[i].transform.rotation.eulerAngles.y + " " + texts[i].transform.rotation.eulerAngles.z + " " + texts[i].transform.localScale.x + " " + texts[i].transform.localScale.y + " " + texts[i].transform.name + " ");
 			}
 		}
 		GameObject[] jumps = GameObject.FindGameObjectsWithTag("Jump");	
 		for(var i = 0; i < jumps.Length; i++){
 			if( jumps[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Jump " + jumps[i].transform.position.x + " " + jumps[i].transform.position.y + " " + jumps[i].transform.position.z + " " + jumps[i].transform.rotation.eulerAngles.x + " " + jumps[i].transform.rotation.eulerAngles.y + " " + jumps[i].transform.rotation.eulerAngles.z + " " + jumps[i].transform.localScale.x + " " + jumps[i].transform.localScale.y + " " + jumps[i].transform.name + " ");
+				file.WriteLine("Jump " + jumps[i].transform.position.x + " " + jumps[i].transform.position.y + " " + jumps[i].transform.position.z + " " + jumps[i].transform.rotation.eulerAngles.x + " " + jumps[i].transform.rotation.eulerAngles.y + " " + jumps[i].transform.rotation.eulerAngles.z + " " + jumps[i].transform.localScale.x + " " + jumps[i].transform.localScale.y + " " + jumps[i].transform.name + " ");
 			}
 		}
 		GameObject[] moneyBags = GameObject.FindGameObjectsWithTag("MoneyBag");	
 		for(var i = 0; i < moneyBags.Length; i++){
 			if( moneyBags[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("MoneyBag " + moneyBags[i].transform.position.x + " " + moneyBags[i].transform.position.y + " " + moneyBags[i].transform.position.z + " " + moneyBags[i].transform.rotation.eulerAngles.x + " " + moneyBags[i].transform.rotation.eulerAngles.y + " " + moneyBags[i].transform.rotation.eulerAngles.z + " " + moneyBags[i].transform.localScale.x + " " + moneyBags[i].transform.localScale.y + " " + moneyBags[i].transform.name + " ");
+				file.WriteLine("MoneyBag " + moneyBags[i].transform.position.x + " " + moneyBags[i].transform.position.y + " " + moneyBags[i].transform.position.z + " " + moneyBags[i].transform.rotation.eulerAngles.x + " " + moneyBags[i].transform.rotation.eulerAngles.y + " " + moneyBags[i].transform.rotation.eulerAngles.z + " " + moneyBags[i].transform.localScale.x + " " + moneyBags[i].transform.localScale.y + " " + moneyBags[i].transform.name + " ");
 			}
 		}
 		GameObject[] modifiers = GameObject.FindGameObjectsWithTag("Modifier");	
 		for(var i = 0; i < modifiers.Length; i++){
 			if( modifiers[i].transform.parent == null){
-				((StreamWriter)file).WriteLine("Modifier " + modifiers[i].transform.position.x + " " + modifiers[i].transform.position.y + " " + modifiers[i].transform.position.z + " " + modifiers[i].transform.rotation.eulerAngles.x + " " + modifiers[i].transform.rotation.eulerAngles.y + " " + modifiers[i].transform.rotation.eulerAngles.z + " " + modifiers[i].transform.localScale.x + " " + modifiers[i].transform.localScale.y + " " + modifiers[i].transform.name + " ");
+				file.WriteLine("Modifier " + modifiers[i].transform.position.x + " " + modifiers[i].transform.position.y + " " + modifiers[i].transform.position.z + " " + modifiers[i].transform.rotation.eulerAngles.x + " " + modifiers[i].transform.rotation.eulerAngles.y + " " + modifiers[i].transform.rotation.eulerAngles.z + " " + modifiers[i].transform.localScale.x + " " + modifiers[i].transform.localScale.y + " " + modifiers[i].transform.name + " ");
 			}
 		}
-		((StreamWriter)file).Close();
+		file.Close();
 	}
 	
 	

@@ -12,7 +12,7 @@ public class NewButton : MonoBehaviour
 	public bool found;
 	public float currentTimeScale;
 	public Sprite[] sprites;
-	private object myRenderer;
+	private SpriteRenderer myRenderer;
 	
 	
 	// Use this for initialization
@@ -33,12 +33,12 @@ public class NewButton : MonoBehaviour
 			if(door[i].active == true)
 			{
 				door[i].active = false;//deactivate it if it was active
-				((SpriteRenderer)myRenderer).sprite = sprites[0];//also change the button sprite
+				myRenderer.sprite = sprites[0];//also change the button sprite
 			}
 			else//if the door is not active
 			{
 				door[i].active = true;//make it active
-				((SpriteRenderer)myRenderer).sprite = sprites[1];//also change hte button swithc
+				myRenderer.sprite = sprites[1];//also change hte button swithc
 			}
 		}
 	}
