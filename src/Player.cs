@@ -87,9 +87,9 @@ public class Player : MonoBehaviour
 		rayLeft.x = rayLeft.x - 0.25f;//create raycasts on the left and right sides of the player as well
 		Vector3 rayRight = transform.position;
 		rayRight.x = rayRight.x + 0.25f;
-		Vector2 rayLeftD = -Vector2.up;
+		Vector2 rayLeftDistance = -Vector2.up;
 		Vector3 groundRayDistance = -Vector3.up;
-		Vector3 rayLeftDistance = -Vector3.up;
+		Vector3 rayRightDistance = -Vector3.up;
 		
 		//instantiate raycasts
 		RaycastHit2D groundRayLeft = Physics2D.Raycast(rayLeft, -Vector2.up, groundDistance);
@@ -105,13 +105,13 @@ public class Player : MonoBehaviour
 		}
 		if(groundRayLeft.collider != null)
 		{
-			rayLeftD.y = groundRayLeft.distance;
-			Debug.DrawRay(rayLeft, -rayLeftD, Color.red);
+			rayLeftDistance.y = groundRayLeft.distance;
+			Debug.DrawRay(rayLeft, -rayLeftDistance, Color.red);
 		}
 		if(groundRayRight.collider != null)
 		{
-			rayLeftDistance.y = groundRayRight.distance;
-			Debug.DrawRay(rayRight, -rayLeftDistance, Color.green);
+			rayRightDistance.y = groundRayRight.distance;
+			Debug.DrawRay(rayRight, -rayRightDistance, Color.green);
 		}
 		
 		
