@@ -51,7 +51,7 @@ public class EditorMenus : MonoBehaviour {
 		
 		// The object is a copy of the editor's current preview, so the preview's name plus "(Clone)"
 		// gives the name a fresh instance would get, e.g. "DumbEnemy" gives "DumbEnemy(Clone)".
-		findObj.name = RuntimeServices.op_Addition(levelScript.myObjs[levelScript.objIndex].name,"(Clone)");
+		findObj.name = levelScript.myObjs[levelScript.objIndex].name + "(Clone)";
 	}
 	public virtual void markMostRecentText (){
 		// Spaces become underscores, so "my sign" turns into "my_sign".

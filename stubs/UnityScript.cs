@@ -71,7 +71,5 @@ namespace Boo.Lang.Runtime
 			if (toType.IsEnum) return Enum.Parse(toType, value.ToString());
 			return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
 		}
-
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
 	}
 }
